@@ -11,15 +11,14 @@ namespace Logs
 
         public static void Setting(string path)
         {
-            var logFolder = path;
             _path         = path;
             _fileName     = "Log_";
-            DirectoryInfo di = new DirectoryInfo(logFolder);
+            DirectoryInfo di = new DirectoryInfo(path);
             if (!di.Exists)
             {
                 di.Create();
             }
-            ((DefaultTraceListener)Trace.Listeners["Default"]).LogFileName = Path.Combine(logFolder, _fileName + DateTime.Now.ToString("yyyyMMdd") + ".txt");
+            ((DefaultTraceListener)Trace.Listeners["Default"]).LogFileName = Path.Combine(path, _fileName + DateTime.Now.ToString("yyyyMMdd") + ".txt");
         }
 
         public static void Out(params string[] log)
@@ -61,8 +60,7 @@ namespace Logs
         {
             try
             {
-                var logFolder = _path;
-                var d = new DirectoryInfo(logFolder);
+                var d = new DirectoryInfo(_path);
                 var files = d.GetFiles(_fileName + "*.txt");
                 foreach (var file in files)
                 {
@@ -71,7 +69,7 @@ namespace Logs
                         file.Delete();
                     }
                 }
-                ((DefaultTraceListener)Trace.Listeners["Default"]).LogFileName = Path.Combine(logFolder, _fileName + DateTime.Now.ToString("yyyyMMdd") + ".txt");
+                ((DefaultTraceListener)Trace.Listeners["Default"]).LogFileName = Path.Combine(_path, _fileName + DateTime.Now.ToString("yyyyMMdd") + ".txt");
 
             }
             catch (Exception ex)
